@@ -1,0 +1,59 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using Boo.Lang;
+using UnityEngine.UI;
+
+[Serializable]
+public class ChangePNGLandscape : MonoBehaviour
+{
+	private string url;
+
+	public RawImage LandScapeButton;
+
+	public Texture2D Downloaded;
+
+	public WWW link;
+
+	public ChangePNGLandscape()
+	{
+		url = "http://ads.example/Adverts/LandscapeAd.png";
+	}
+
+	public virtual void Start()
+	{
+		StartCoroutine(GetReady());
+	}
+
+	public virtual IEnumerator GetReady()
+	{
+		bool flag = true;
+		// The 0.3 s wait lets LoadAdverts.Start set the static Landscape flag before it is read
+		// here.
+		yield return new WaitForSeconds(0.3f);
+		if (LoadAdverts.Landscape == flag)
+		{
+			WWW www = new WWW(url);
+			yield return www;
+			link = www;
+			// The downloaded image is written into the existing Downloaded texture, so that field
+			// must be assigned.
+			www.LoadImageIntoTexture(Downloaded);
+			LinkGlobal.GotLandScape = true;
+		}
+		yield break;
+	}
+
+	public virtual void Update()
+	{
+		bool flag = true;
+		if (LinkGlobal.GotLandScape == flag && LoadAdverts.Landscape == flag)
+		{
+			LandScapeButton.texture = (Texture)Downloaded;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using Boo.Lang;
+using UnityEngine.UI;
+
+[Serializable]
+public class ChangePNGPortrait : MonoBehaviour
+{
+	private string url;
+
+	public RawImage LandScapeButton;
+
+	public Texture2D DownloadedP;
+
+	public WWW link;
+
+	public ChangePNGPortrait()
+	{
+		url = "http://ads.example/Adverts/PortraitAd.png";
+	}
+
+	public virtual void Start()
+	{
+		StartCoroutine(GetReady());
+	}
+
+	public virtual IEnumerator GetReady()
+	{
+		bool flag = true;
+		// Waits so LoadAdverts.Start has set the static Portrait flag first.
+		yield return new WaitForSeconds(0.3f);
+		if (LoadAdverts.Portrait == flag)
+		{
+			WWW www = new WWW(url);
+			yield return www;
+			link = www;
+			www.LoadImageIntoTexture(DownloadedP);
+			// This sets GotLandScape, not GotPortrait, so LoadAdverts and GooglePlayLink also
+			// treat a portrait download as ready.
+			LinkGlobal.GotLandScape = true;
+		}
+		yield break;
+	}
+
+	public virtual void Update()
+	{
+		bool flag = true;
+		if (LinkGlobal.GotLandScape == flag && LoadAdverts.Portrait == flag)
+		{
+			LandScapeButton.texture = (Texture)DownloadedP;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+[Serializable]
+public class Locked : MonoBehaviour
+{
+	public int number;
+
+	public Sprite spriteImage;
+
+	public Locked()
+	{
+	}
+
+	public virtual void Start()
+	{
+		// Swaps in spriteImage when levelsunlocked is at least number.
+		if (Globals.levelsunlocked >= number)
+		{
+			((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = spriteImage;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
