@@ -9,9 +9,14 @@ public static class Example
 {
 	public static readonly string[] Scenes = { "MainMenu", "LevelSelect", "Level1", "Level2", "Level3" };
 
+	static bool portrait;
+
+	/// <summary>
+	/// The one argument, `portrait`, sets the main menu's adverts to portrait, as its inspector would.
+	/// </summary>
 	public static void Main(string[] args)
 	{
-		Open();
+		Open(args.Contains("portrait"));
 		Console.WriteLine(Screen());
 		string line;
 		while ((line = Console.ReadLine()) != null)
@@ -20,8 +25,9 @@ public static class Example
 		}
 	}
 
-	public static void Open()
+	public static void Open(bool portraitAdverts = false)
 	{
+		portrait = portraitAdverts;
 		Engine.Open(Scenes, Layout);
 	}
 
@@ -44,13 +50,13 @@ public static class Example
 		{
 			Globals.LevelCompleted = line == "pass" ? 1 : 2;
 		}
-		else if (GameObject.Find(line) == null)
+		else if (!Engine.objects.Any(o => o.name == line && Seen(o)))
 		{
 			return line + " is not there";
 		}
 		else
 		{
-			GameObject.Find(line).SendMessage("OnMouseDown");
+			Engine.objects.First(o => o.name == line && Seen(o)).SendMessage("OnMouseDown");
 			Engine.Frame();
 		}
 		return Screen();
@@ -58,7 +64,12 @@ public static class Example
 
 	public static string Screen()
 	{
-		return Application.loadedLevelName + ": " + string.Join(", ", Engine.objects.Where(o => o.activeSelf).Select(Show));
+		return Application.loadedLevelName + ": " + string.Join(", ", Engine.objects.Where(Seen).Select(Show));
+	}
+
+	static bool Seen(GameObject shown)
+	{
+		return shown.activeSelf && shown.GetComponent<Image>()?.enabled != false;
 	}
 
 	static string Show(GameObject shown)
@@ -84,6 +95,22 @@ public static class Example
 			source.clip = new AudioClip { name = "music" };
 			source.Play();
 			new GameObject("Play").AddComponent<LoadSelect>();
+			// The adverts start before LoadAdverts, which hides them.
+			var landscapeAd = Advert("LandscapeAd");
+			var portraitAd = Advert("PortraitAd");
+			LoadAdverts adverts = null;
+			CloseButton("CloseAdLandscape", () => adverts.CloseLandscapeAd());
+			CloseButton("CloseAdPortrait", () => adverts.ClosePortraiteAd());
+			var holder = new GameObject("Adverts");
+			adverts = holder.AddComponent<LoadAdverts>();
+			adverts.IsLandscape = !portrait;
+			adverts.IsPortrait = portrait;
+			var landscapeImage = holder.AddComponent<ChangePNGLandscape>();
+			landscapeImage.LandScapeButton = landscapeAd;
+			landscapeImage.Downloaded = new Texture2D { name = "landscape advert" };
+			var portraitImage = holder.AddComponent<ChangePNGPortrait>();
+			portraitImage.LandScapeButton = portraitAd;
+			portraitImage.DownloadedP = new Texture2D { name = "portrait advert" };
 		}
 		else if (scene == "LevelSelect")
 		{
@@ -127,8 +154,35 @@ public static class Example
 		}
 	}
 
+	static RawImage Advert(string name)
+	{
+		var advert = new GameObject(name);
+		advert.AddComponent<GooglePlayLink>();
+		return advert.AddComponent<RawImage>();
+	}
+
+	static void CloseButton(string name, Action onClick)
+	{
+		var button = new GameObject(name);
+		button.AddComponent<Image>().enabled = false;
+		button.AddComponent<Click>().onClick = onClick;
+	}
+
 	static GameObject Tagged(string name, string tag)
 	{
 		return new GameObject(name) { tag = tag };
+	}
+}
+
+/// <summary>
+/// What a UI button's click, set in the inspector, calls.
+/// </summary>
+public class Click : MonoBehaviour
+{
+	public Action onClick;
+
+	public virtual void OnMouseDown()
+	{
+		onClick();
 	}
 }

@@ -1,4 +1,7 @@
-using System.Linq;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,8 +14,25 @@ using Xunit;
 /// </summary>
 public abstract class Game
 {
+	protected static readonly string AdFolder = Directory.CreateTempSubdirectory().FullName;
+
+	/// <summary>
+	/// The advert server's stand-in serves a folder the tests write; the proxy setting is in force
+	/// before the first request.
+	/// </summary>
+	static Game()
+	{
+		File.WriteAllText(Path.Combine(AdFolder, "LandscapeAd.png"), "landscape");
+		File.WriteAllText(Path.Combine(AdFolder, "PortraitAd.png"), "portrait");
+		AdServer.Serve(AdFolder, 8086);
+		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:8086");
+	}
+
 	protected Game()
 	{
+		File.WriteAllText(Path.Combine(AdFolder, "URL.txt"), "https://store.example/game\n");
+		LinkGlobal.AdClosed = false;
+		Application.openedURL = null;
 		PlayerPrefs.SetInt("LevelsUnlocked", 0);
 		Example.Open();
 	}
@@ -173,5 +193,46 @@ public class Levels : Game
 		Assert.Equal(20, Globals.OneStar);
 		Do("fail", "wait 3", "Menu");
 		Assert.Equal("LevelSelect", Scene);
+	}
+}
+
+public class Adverts : Game
+{
+	static string Image(string advert)
+	{
+		return Encoding.UTF8.GetString(((Texture2D)GameObject.Find(advert).GetComponent<RawImage>().texture).bytes);
+	}
+
+	[Fact]
+	public void LandscapeAdvertShowsOpensItsLinkAndStaysClosed()
+	{
+		Do("wait 0.29");
+		Assert.False(Shown("LandscapeAd"));
+		Do("wait 0.2");
+		Assert.Equal("landscape", Image("LandscapeAd"));
+		Do("LandscapeAd");
+		Assert.Equal("https://store.example/game", Application.openedURL);
+		Do("CloseAdLandscape");
+		Assert.False(Shown("LandscapeAd"));
+		Do("Play", "Back", "wait 1");
+		Assert.False(Shown("LandscapeAd"));
+	}
+
+	[Fact]
+	public void ALinkThatIsNotWebOpensNothing()
+	{
+		File.WriteAllText(Path.Combine(AdFolder, "URL.txt"), "market://details?id=game");
+		Do("wait 0.5", "LandscapeAd");
+		Assert.True(Shown("LandscapeAd"));
+		Assert.Null(Application.openedURL);
+	}
+
+	[Fact]
+	public void PortraitAdvertShowsThePortraitImage()
+	{
+		Example.Open(true);
+		Do("wait 0.5");
+		Assert.False(Shown("LandscapeAd"));
+		Assert.Equal("portrait", Image("PortraitAd"));
 	}
 }
