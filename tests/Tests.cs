@@ -150,7 +150,7 @@ public class Levels : Game
 	[Fact]
 	public void PassShowsTheEarnedStarsOneByOneThenTheButtons()
 	{
-		Do("Play", "Level1", "score 25", "pass", "wait 1.1");
+		Do("Play", "Level1", "score 20", "pass", "wait 1.1");
 		Assert.Equal("win", Sound.clip.name);
 		Assert.True(Sound.isPlaying);
 		Assert.True(Shown("UnityAd(Clone)") && Shown("Pass") && !Shown("Fail"));
