@@ -38,6 +38,7 @@ public static class Example
 	public static string Command(string line)
 	{
 		var words = line.Split(' ');
+		var target = Engine.objects.FirstOrDefault(o => o.name == line && Seen(o));
 		if (words[0] == "wait")
 		{
 			Engine.Run(float.Parse(words[1]));
@@ -50,13 +51,13 @@ public static class Example
 		{
 			Globals.LevelCompleted = line == "pass" ? 1 : 2;
 		}
-		else if (!Engine.objects.Any(o => o.name == line && Seen(o)))
+		else if (target == null)
 		{
 			return line + " is not there";
 		}
 		else
 		{
-			Engine.objects.First(o => o.name == line && Seen(o)).SendMessage("OnMouseDown");
+			target.SendMessage("OnMouseDown");
 			Engine.Frame();
 		}
 		return Screen();
