@@ -145,7 +145,8 @@ public static class Example
 			var texts = manager.AddComponent<TextManager>();
 			foreach (var pair in "Paper:paper Slot1:coinBG1 Slot2:coinBG2 Slot3:coinBG3 Star1:coin1 Star2:coin2 Star3:coin3 Pass:pass Fail:fail ScoreMesh:scoremesh".Split(' '))
 			{
-				Tagged(pair.Split(':')[0], pair.Split(':')[1]);
+				var nameAndTag = pair.Split(':');
+				Tagged(nameAndTag[0], nameAndTag[1]);
 			}
 			texts.levelscore = Tagged("ScoreText", "scoretext").AddComponent<Text>();
 			texts.endscore = Tagged("EndScore", "scoreendtext").AddComponent<Text>();
