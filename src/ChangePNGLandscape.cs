@@ -36,6 +36,11 @@ public class ChangePNGLandscape : MonoBehaviour
 			WWW www = new WWW(url);
 			yield return www;
 			link = www;
+			// A failed download leaves the ad not ready, so it is not shown without its image.
+			if (!string.IsNullOrEmpty(www.error))
+			{
+				yield break;
+			}
 			// The downloaded image is written into the existing Downloaded texture, so that field
 			// must be assigned.
 			www.LoadImageIntoTexture(Downloaded);

@@ -35,6 +35,11 @@ public class ChangePNGPortrait : MonoBehaviour
 			WWW www = new WWW(url);
 			yield return www;
 			link = www;
+			// A failed download leaves the ad not ready, so it is not shown without its image.
+			if (!string.IsNullOrEmpty(www.error))
+			{
+				yield break;
+			}
 			www.LoadImageIntoTexture(DownloadedP);
 			// This sets GotLandScape, not GotPortrait, so LoadAdverts and GooglePlayLink also
 			// treat a portrait download as ready.
