@@ -25,8 +25,11 @@ public class GooglePlayLink : MonoBehaviour
 		yield return new WaitForSeconds(0.3f);
 		WWW linker = new WWW(url);
 		yield return linker;
-		// GotURL is set once the request finishes, even if it returned an error or empty text.
-		LinkGlobal.GotURL = true;
+		// GotURL is set once the request finishes without an error, even if its text is empty.
+		if (string.IsNullOrEmpty(linker.error))
+		{
+			LinkGlobal.GotURL = true;
+		}
 		link = linker;
 		Debug.Log(linker.text);
 		yield break;
