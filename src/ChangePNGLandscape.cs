@@ -27,11 +27,10 @@ public class ChangePNGLandscape : MonoBehaviour
 
 	public virtual IEnumerator GetReady()
 	{
-		bool flag = true;
 		// The 0.3 s wait lets LoadAdverts.Start set the static Landscape flag before it is read
 		// here.
 		yield return new WaitForSeconds(0.3f);
-		if (LoadAdverts.Landscape == flag)
+		if (LoadAdverts.Landscape)
 		{
 			WWW www = new WWW(url);
 			yield return www;
@@ -51,8 +50,7 @@ public class ChangePNGLandscape : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (LinkGlobal.GotLandScape == flag && LoadAdverts.Landscape == flag)
+		if (LinkGlobal.GotLandScape && LoadAdverts.Landscape)
 		{
 			LandScapeButton.texture = (Texture)Downloaded;
 		}

@@ -27,10 +27,9 @@ public class ChangePNGPortrait : MonoBehaviour
 
 	public virtual IEnumerator GetReady()
 	{
-		bool flag = true;
 		// Waits so LoadAdverts.Start has set the static Portrait flag first.
 		yield return new WaitForSeconds(0.3f);
-		if (LoadAdverts.Portrait == flag)
+		if (LoadAdverts.Portrait)
 		{
 			WWW www = new WWW(url);
 			yield return www;
@@ -50,8 +49,7 @@ public class ChangePNGPortrait : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (LinkGlobal.GotLandScape == flag && LoadAdverts.Portrait == flag)
+		if (LinkGlobal.GotLandScape && LoadAdverts.Portrait)
 		{
 			LandScapeButton.texture = (Texture)DownloadedP;
 		}

@@ -37,10 +37,9 @@ public class GooglePlayLink : MonoBehaviour
 
 	public virtual void OnMouseDown()
 	{
-		bool flag = true;
 		// Opens the link only after both the text and an ad image have arrived, and only if the
 		// text is a web link.
-		if (LinkGlobal.GotURL == flag && LinkGlobal.GotLandScape == flag && IsWebLink(link.text))
+		if (LinkGlobal.GotURL && LinkGlobal.GotLandScape && IsWebLink(link.text))
 		{
 			Application.OpenURL(link.text.Trim());
 		}

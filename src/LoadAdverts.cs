@@ -38,8 +38,7 @@ public class LoadAdverts : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		bool flag = true;
-		if (IsLandscape == flag)
+		if (IsLandscape)
 		{
 			Landscape = true;
 		}
@@ -47,7 +46,7 @@ public class LoadAdverts : MonoBehaviour
 		{
 			Landscape = false;
 		}
-		if (IsPortrait == flag)
+		if (IsPortrait)
 		{
 			Portrait = true;
 		}
@@ -79,16 +78,15 @@ public class LoadAdverts : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Shows an ad only when exactly one orientation is chosen; AdClosed is never reset here,
 		// so a closed ad stays closed in later scenes.
-		if (open == 1 && IsLandscape == flag && !IsPortrait && LinkGlobal.GotLandScape == flag && LinkGlobal.GotURL == flag && !LinkGlobal.AdClosed)
+		if (open == 1 && IsLandscape && !IsPortrait && LinkGlobal.GotLandScape && LinkGlobal.GotURL && !LinkGlobal.AdClosed)
 		{
 			LandscapeAd.SetActive(true);
 			LandscapeAd.GetComponent<RawImage>().enabled = true;
 			LandscapeClose.GetComponent<Image>().enabled = true;
 		}
-		if (open == 1 && !IsLandscape && IsPortrait == flag && LinkGlobal.GotLandScape == flag && LinkGlobal.GotURL == flag && !LinkGlobal.AdClosed)
+		if (open == 1 && !IsLandscape && IsPortrait && LinkGlobal.GotLandScape && LinkGlobal.GotURL && !LinkGlobal.AdClosed)
 		{
 			PortraitAd.SetActive(true);
 			PortraitClose.GetComponent<Image>().enabled = true;
