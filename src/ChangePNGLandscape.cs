@@ -52,7 +52,7 @@ public class ChangePNGLandscape : MonoBehaviour
 	{
 		if (LinkGlobal.GotLandScape && LoadAdverts.Landscape)
 		{
-			LandScapeButton.texture = (Texture)Downloaded;
+			LandScapeButton.texture = Downloaded;
 		}
 	}
 

@@ -51,7 +51,7 @@ public class ChangePNGPortrait : MonoBehaviour
 	{
 		if (LinkGlobal.GotLandScape && LoadAdverts.Portrait)
 		{
-			LandScapeButton.texture = (Texture)DownloadedP;
+			LandScapeButton.texture = DownloadedP;
 		}
 	}
 

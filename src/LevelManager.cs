@@ -122,7 +122,7 @@ public class LevelManager : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1);
 		// The ad prefab is loaded from Resources by path and must exist at Sprites/UnityAd.
-		GameObject Adf = (GameObject)Instantiate((GameObject)Resources.Load("Sprites/UnityAd", typeof(GameObject)), gameObject.transform.position, Quaternion.identity);
+		Instantiate(Resources.Load("Sprites/UnityAd", typeof(GameObject)), gameObject.transform.position, Quaternion.identity);
 		PassText.SetActive(true);
 		Paper.SetActive(true);
 		ScoreMesh.SetActive(false);
@@ -164,7 +164,7 @@ public class LevelManager : MonoBehaviour
 	public virtual IEnumerator LevelFailed()
 	{
 		yield return new WaitForSeconds(1);
-		GameObject Ad = (GameObject)Instantiate((GameObject)Resources.Load("Sprites/UnityAd", typeof(GameObject)), gameObject.transform.position, Quaternion.identity);
+		Instantiate(Resources.Load("Sprites/UnityAd", typeof(GameObject)), gameObject.transform.position, Quaternion.identity);
 		FailText.SetActive(true);
 		Paper.SetActive(true);
 		ScoreMesh.SetActive(false);

@@ -18,7 +18,7 @@ public class Locked : MonoBehaviour
 		// Swaps in spriteImage when levelsunlocked is at least number.
 		if (Globals.levelsunlocked >= number)
 		{
-			((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = spriteImage;
+			GetComponent<SpriteRenderer>().sprite = spriteImage;
 		}
 	}
 

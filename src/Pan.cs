@@ -22,7 +22,6 @@ public class Pan : MonoBehaviour
 
 	public virtual IEnumerator MoveObject(Transform thisTransform, Vector3 startPos, Vector3 endPos, float time)
 	{
-		float delay = 1f;
 		float i = 0;
 		while (i < 1f)
 		{
@@ -35,7 +34,7 @@ public class Pan : MonoBehaviour
 		{
 			// Marks the pan finished and sets panspeed back to 1.
 			Globals.panover = 1;
-			Globals.panspeed = (int)delay;
+			Globals.panspeed = 1;
 		}
 		yield break;
 	}

@@ -22,7 +22,7 @@ public class TextManager : MonoBehaviour
 	{
 		// Rewritten every frame so both texts track the current score.
 		levelscore.text = Globals.score.ToString();
-		endscore.text = ("Score: " + Globals.score);
+		endscore.text = "Score: " + Globals.score;
 	}
 
 	public virtual void Main()
