@@ -45,7 +45,6 @@ public class ChangePNGLandscape : MonoBehaviour
 			www.LoadImageIntoTexture(Downloaded);
 			LinkGlobal.GotLandScape = true;
 		}
-		yield break;
 	}
 
 	public virtual void Update()

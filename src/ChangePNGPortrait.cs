@@ -44,7 +44,6 @@ public class ChangePNGPortrait : MonoBehaviour
 			// treat a portrait download as ready.
 			LinkGlobal.GotLandScape = true;
 		}
-		yield break;
 	}
 
 	public virtual void Update()

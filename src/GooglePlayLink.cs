@@ -32,7 +32,6 @@ public class GooglePlayLink : MonoBehaviour
 		}
 		link = linker;
 		Debug.Log(linker.text);
-		yield break;
 	}
 
 	public virtual void OnMouseDown()

@@ -93,7 +93,6 @@ public class LevelManager : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.3f);
 		Globals.levelopen = 1;
-		yield break;
 	}
 
 	public virtual void Update()
@@ -158,7 +157,6 @@ public class LevelManager : MonoBehaviour
 		next.SetActive(true);
 		menu.SetActive(true);
 		replay.SetActive(true);
-		yield break;
 	}
 
 	public virtual IEnumerator LevelFailed()
@@ -177,7 +175,6 @@ public class LevelManager : MonoBehaviour
 		yield return new WaitForSeconds(0.3f);
 		menu.SetActive(true);
 		replay.SetActive(true);
-		yield break;
 	}
 
 	public virtual void Main()

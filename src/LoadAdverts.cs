@@ -73,7 +73,6 @@ public class LoadAdverts : MonoBehaviour
 		// Ads may appear only after this delay, even if the downloads finished sooner.
 		yield return new WaitForSeconds(0.3f);
 		open = 1;
-		yield break;
 	}
 
 	public virtual void Update()

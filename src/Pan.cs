@@ -17,7 +17,6 @@ public class Pan : MonoBehaviour
 		Vector3 pointA = transform.position;
 		// Pans from the starting position to pointB over a base time of 5 s.
 		yield return StartCoroutine(MoveObject(transform, pointA, pointB, 5f));
-		yield break;
 	}
 
 	public virtual IEnumerator MoveObject(Transform thisTransform, Vector3 startPos, Vector3 endPos, float time)
@@ -36,7 +35,6 @@ public class Pan : MonoBehaviour
 			Globals.panover = 1;
 			Globals.panspeed = 1;
 		}
-		yield break;
 	}
 
 	public virtual void Main()
